@@ -193,7 +193,7 @@ public class Building : MonoBehaviour
             return MCFace.Up;
         else
 
-        if (n == new Vector3(1, 1, 1))
+        if (n == new Vector3(0, -2, 0))
 
             return MCFace.Down;
         else

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public enum objectsSorts {normal, foundation, floor}
 
-public class PreviewObject : MonoBehaviour
+public class SupportPreviewObject : MonoBehaviour
 {
     [SerializeField] public Material green;
     [SerializeField] public Material red;
@@ -12,7 +12,7 @@ public class PreviewObject : MonoBehaviour
     public bool second = false;
     public objectsSorts sorts = objectsSorts.normal;
 
-    public PreviewObject childCol;
+    public SupportPreviewObject childCol;
 
     private void OnTriggerEnter(Collider other)
     {
