@@ -76,7 +76,7 @@ public class MenuScript : MonoBehaviour
         {
            
             yield return new WaitForSeconds(6);
-         
+            kitPanel.SetActive(true);
         
         }
 
