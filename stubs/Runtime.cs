@@ -18,7 +18,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         I = 105
     }
 
