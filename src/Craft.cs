@@ -41,6 +41,7 @@ public class Craft : MonoBehaviour
                     {
                         invUI.transform.GetChild(j).GetChild(0).GetComponent<ItemObj>().DestroyItem();
                         inventory.itemPos[j] = -1;
+                        inventory.saveItems[j] = -1;
                         break;
                     }
                 }
@@ -78,11 +79,11 @@ public class Craft : MonoBehaviour
                 {
                     if(isGreen[j])
                     {
-                        transform.GetChild(j).GetComponent<Image>().color = new Color(0, 255, 0, 100) ;
+                        transform.GetChild(j).GetComponent<Image>().color = new Color(0, 1, 0, 100 / 255f) ;
                     }
                     else
                     {
-                        transform.GetChild(j).GetComponent<Image>().color = new Color(255, 0, 0, 100) ;
+                        transform.GetChild(j).GetComponent<Image>().color = new Color(1, 0, 0, 100 / 255f) ;
                     }
                    
                 } 

@@ -63,5 +63,6 @@ public class PlayerStats : MonoBehaviour
     private void CharacterDeath(){
         
         deathScript.Death();
+        enabled = false;
     }
 }

@@ -101,9 +101,10 @@ public class PlayTests
     {
         string[] one = Looks("play", "wait 100.5", "reward 2", "wait 10", "look");
         Assert.InRange(Bar(one[1], "health"), 88, 90.5f);
-        string[] both = Looks("play", "wait 140", "look", "wait 12", "look");
+        string[] both = Looks("play", "wait 140", "look", "wait 12", "look", "wait 5");
         Assert.InRange(Bar(both[1], "health"), 18, 22);
         Assert.Contains("health 0/100, food 0/100, water 0/100; time x0\non screen: death", both[2]);
+        Assert.InRange(Count(both[2], "ShowRandomAds"), 0, 1);
     }
 
     [Fact]
