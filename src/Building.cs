@@ -69,7 +69,7 @@ public class Building : MonoBehaviour
             Destroy(currentPreview.gameObject);
             
         }
-         GameObject g = Instantiate(currentObject.preview,currentpos,Quaternion.Euler(currentRot)) as GameObject;
+         GameObject g = Instantiate(currentObject.preview,currentpos,Quaternion.Euler(currentRot));
           currentPreview = g.transform;
         
     }
@@ -130,7 +130,7 @@ public class Building : MonoBehaviour
             posObj[_countObj] = currentpos;
             rotObj[_countObj] = currentRot;
             _countObj++;
-            GameObject g = Instantiate(currentObject.prefab,currentpos,Quaternion.Euler(currentRot)) as GameObject;
+            Instantiate(currentObject.prefab,currentpos,Quaternion.Euler(currentRot));
             isBuilding = false;
             Destroy(currentPreview.gameObject);
             buttonCancel.SetActive(false);
@@ -149,7 +149,7 @@ public class Building : MonoBehaviour
         posObj[_countObj] = currentpos;
         rotObj[_countObj] = currentRot;
         _countObj++;
-        GameObject g = Instantiate(currentObject.prefab,currentpos,Quaternion.Euler(currentRot)) as GameObject;
+        Instantiate(currentObject.prefab,currentpos,Quaternion.Euler(currentRot));
         Destroy(currentPreview.gameObject);
     }
     public void CancelBuild()

@@ -123,7 +123,7 @@ public class Inventory : MonoBehaviour
                 itemPos[i] = id;
                 // The sprite is set on the prefab itself before cloning, so the clone inherits it.
                 itemPrefab.GetComponent<Image>().sprite = itemToAdd.itemSprite;
-                GameObject itemOBJ = (GameObject) Instantiate(itemPrefab);
+                GameObject itemOBJ = Instantiate(itemPrefab);
                 itemOBJ.transform.SetParent(slots[i].transform);
                 itemOBJ.transform.localPosition = Vector2.zero;
                 break;
@@ -146,7 +146,7 @@ public class Inventory : MonoBehaviour
             {
                 itemPos[i] = id;
                 itemPrefab.GetComponent<Image>().sprite = itemToAdd.itemSprite;
-                GameObject itemOBJ = (GameObject) Instantiate(itemPrefab);
+                GameObject itemOBJ = Instantiate(itemPrefab);
                 itemOBJ.transform.SetParent(slots[i].transform);
                 itemOBJ.transform.localPosition = Vector2.zero;
                 
