@@ -12,14 +12,6 @@ public class Load : MonoBehaviour
     public static bool isLoad;
     public Inventory _inventory;
     public Building _build;
-
-    float x;
-    float y;
-    float z;
-
-    float x1;
-    float y1;
-    float z1;
     /// <summary>
     /// Sizes and fills the arrays in Awake so they exist before Loading runs in Start. -1 means no
     /// item or object, and Vector3.down means an unused placement.
@@ -90,19 +82,13 @@ public class Load : MonoBehaviour
             // saved.
             if(_build.posObj[i] != Vector3.down )
             {
-                x = _build.posObj[i].x;
-                y = _build.posObj[i].y;
-                z = _build.posObj[i].z;
-                PlayerPrefs.SetFloat("posX" + i, x);
-                PlayerPrefs.SetFloat("posY" + i, y);
-                PlayerPrefs.SetFloat("posZ" + i, z);
+                PlayerPrefs.SetFloat("posX" + i, _build.posObj[i].x);
+                PlayerPrefs.SetFloat("posY" + i, _build.posObj[i].y);
+                PlayerPrefs.SetFloat("posZ" + i, _build.posObj[i].z);
             
-                x1 = _build.rotObj[i].x;
-                y1 = _build.rotObj[i].y;
-                z1 = _build.rotObj[i].z;
-                PlayerPrefs.SetFloat("rotX" + i, x1);
-                PlayerPrefs.SetFloat("rotY" + i, y1);
-                PlayerPrefs.SetFloat("rotZ" + i, z1);
+                PlayerPrefs.SetFloat("rotX" + i, _build.rotObj[i].x);
+                PlayerPrefs.SetFloat("rotY" + i, _build.rotObj[i].y);
+                PlayerPrefs.SetFloat("rotZ" + i, _build.rotObj[i].z);
             }
         }
         
