@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class CraftPanel : MonoBehaviour
 {
     public GameObject[] recepts;
-    int di;
+    int shownRecipe;
     public Craft upCraft;
 
     void Start()
@@ -14,14 +14,14 @@ public class CraftPanel : MonoBehaviour
 
 
     /// <summary>
-    /// di starts at 0, so the first call hides recipe 0 before showing recipe i.
+    /// shownRecipe starts at 0, so the first call hides recipe 0 before showing recipe i.
     /// </summary>
     public void ButtonCraft(int i)
     {
         
-        recepts[di].SetActive(false);
+        recepts[shownRecipe].SetActive(false);
         recepts[i].SetActive(true);
-        di = i;
+        shownRecipe = i;
         // Looked up each time because FindGameObjectWithTag only returns active objects, and the
         // active recipe changes.
         upCraft = GameObject.FindGameObjectWithTag("CraftPad").GetComponent<Craft>();
