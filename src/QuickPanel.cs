@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -10,7 +9,6 @@ public class QuickPanel : MonoBehaviour, IPointerEnterHandler, IPointerExitHandl
     [SerializeField] public int countSLot;
     public DestroyItem destr;
     private bool isItem;
-    private static Dictionary<string, int> d;
 
     public PlayerStats player;
     void Update()
